@@ -1,0 +1,10 @@
+namespace Game {
+  class Template
+  {
+    public short[,] resources;
+
+    public string listing;
+
+    public Template() {}
+  }
+}
