@@ -18,7 +18,7 @@ namespace Game
         public const int LC_ALL = 0;
 
         [DllImport("libc.so.6", SetLastError=true)]
-        public static extern string setlocale(int category, string locale);
+        public static extern System.IntPtr setlocale(int category, string locale);
     }
 #endregion
 }

@@ -12,7 +12,7 @@ namespace Game
                 {
                     foreach (SlidePuppet puppet in slide.slidePuppets)
                     {
-                        ImageDrawUtil.BufferImage(GameState.bufferedIntroImage, puppet.image, puppet.x, puppet.y * 2);
+                        ImageDrawUtil.BufferImage(GameState.bufferedIntroImage, puppet.image, (int)puppet.x, (int)(puppet.y * 2));
                     }
                 }
                 ImageDrawUtil.DrawImage(GameState.bufferedIntroImage, 0, 0);

@@ -104,7 +104,7 @@ namespace Game
                     DrawWindow(townObject3dScreenX, townObject3dScreenY);
                     break;
                 default:
-                    GameUtil.SetWarning(ProgramState.text.GetText("invalidTownObject") + townObject.type.ToString());
+                    ProgramUtil.SetWarning(ProgramState.text.GetText("invalidTownObject") + townObject.type.ToString());
                     break;
             }
         }

@@ -108,7 +108,7 @@ namespace Game
             if (input.bKey || input.oKey)
             {
                 beeper.BeepAcknowledge();
-                GameState.inTown = -1;
+                GameState.inSettlement = -1;
                 GameState.perspective = 1;
             }
 
@@ -140,7 +140,7 @@ namespace Game
                         if (GameState.findItemTicks > 0)
                         {
                             beeper.BeepMessage();
-                            GameUtil.SetMessage(ProgramState.text.GetText("foundNothing"));
+                            ProgramUtil.SetMessage(ProgramState.text.GetText("foundNothing"));
                         }
                         else
                         {
@@ -149,7 +149,7 @@ namespace Game
                                 beeper.BeepAcknowledge();
 
                                 short foundItem = Constant.RANDOM_BARREL_ITEMS[random.Next(Constant.RANDOM_BARREL_ITEMS.Length)];
-                                GameUtil.SetMessage(ProgramState.text.GetText("found") + ProgramState.text.GetOnTileName(foundItem));
+                                ProgramUtil.SetMessage(ProgramState.text.GetText("found") + ProgramState.text.GetOnTileName(foundItem));
                                 
                                 InventoryUtil.Give(GameState.inventory, foundItem);
                                 GameState.findItemTicks = 128;
@@ -157,7 +157,7 @@ namespace Game
                             else
                             {
                                 beeper.BeepMessage();
-                                GameUtil.SetMessage(ProgramState.text.GetText("foundNothing"));
+                                ProgramUtil.SetMessage(ProgramState.text.GetText("foundNothing"));
                             }
                         }
                     }
@@ -170,19 +170,19 @@ namespace Game
             if (input.oKey || input.cKey)
             {
                 beeper.BeepAcknowledge();
-                GameState.inTown = -1;
+                GameState.inSettlement = -1;
                 GameState.perspective = 1;
             }
             if (input.eKey)
             {
                 beeper.BeepAcknowledge();
-                GameState.inTown = -1;
+                GameState.inSettlement = -1;
                 GameState.perspective = 2;
             }
             if (input.pKey)
             {
                 beeper.BeepAcknowledge();
-                GameState.inTown = -1;
+                GameState.inSettlement = -1;
                 GameState.perspective = 4;
             }
         }

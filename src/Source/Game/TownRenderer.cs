@@ -4,7 +4,7 @@ namespace Game
     {
         public void Draw()
         {
-            Entity town = GameState.entities[GameState.inTown];
+            Entity town = GameState.entities[GameState.inSettlement];
 
             DrawObjects(town.type);
             DrawPlayer();

@@ -1,5 +1,3 @@
-using Game.core.utility;
-
 namespace Game.core.rendering.programModes
 {
     internal class GameRenderer
@@ -56,7 +54,7 @@ namespace Game.core.rendering.programModes
             GeneralDrawUtil.DrawText("BRP: " + GameState.playerRealX.ToString() + "," + GameState.playerRealY.ToString() + "," + GameState.playerRealZ.ToString(), 0, 2);
             GeneralDrawUtil.DrawText("BV: " + GameState.playerVelocityX.ToString() + "," + GameState.playerVelocityY.ToString() + "," + GameState.playerVelocityZ.ToString(), 0, 3);
             GeneralDrawUtil.DrawText("AT: " + GameState.firstUnusedActiveTile.ToString() + "," + GameState.lastActiveTile.ToString(), 0, 4);
-            GeneralDrawUtil.DrawText("T: " + GameState.hoveringOverTown.ToString() + ", " + GameState.inTown.ToString(), 0, 5);
+            GeneralDrawUtil.DrawText("T: " + GameState.hoveringOverTown.ToString() + ", " + GameState.inSettlement.ToString(), 0, 5);
         }
     }
 }
