@@ -27,8 +27,11 @@ namespace Game
 
             Assert.True(TestGame.RunUntil(() => ProgramState.mode == Constant.MODE_INTRO, 5000));
             Assert.True(TestGame.RunUntil(() => GameState.introSlide == 1 && Resource.introSlides[1].textLength > 6, 5000));
-            Assert.Contains("In the", TestGame.Draw());
-            Assert.True(GameState.introFade > 0);
+            //The slide's text unfurls while the screen fades in from black
+            int unfurled = Resource.introSlides[1].textLength;
+            TestGame.Run(200);
+            Assert.True(Resource.introSlides[1].textLength > unfurled);
+            Assert.Equal(1, GameState.introFade);
 
             TestGame.Press(ConsoleKey.Spacebar, ' ');
             Assert.Equal(Constant.MODE_MENU, ProgramState.mode);

@@ -26,18 +26,31 @@ namespace Game
         {
             folder = Path.Combine(Path.GetTempPath(), "blimdom-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(folder);
-            ProgramState.resourcePath = folder;
             if (config != null)
             {
                 File.WriteAllText(folder + "blimdom.cfg", config);
             }
+            Restart();
+        }
+
+        //Starts again in the same folder, with the game's state as a new program finds it
+        public static void Restart()
+        {
+            ProgramState.resourcePath = folder;
             ProgramState.mode = Constant.MODE_SPLASH;
             ProgramState.devMode = false;
             ProgramState.typing = false;
             ProgramState.savingTick = 0;
-            GameState.introSlide = GameState.introFade = 0;
             ProgramState.creditsSplashPosition1 = 150;
             ProgramState.creditsSplashPosition2 = 0;
+            GameState.introSlide = GameState.introFade = 0;
+            GameState.groundMap = GameState.onMap = GameState.airMap = null;
+            GameState.fogMap = null;
+            GameState.entities = null;
+            GameState.entityCount = 0;
+            GameState.playerAvatar = null;
+            GameState.components = null;
+            GameState.inventory = null;
             InitialisationUtil.ResetSettings();
             ReadUtil.LoadConfig();
             UnityConsole.SetupConsole(80, 40);
@@ -46,6 +59,35 @@ namespace Game
             beeper = new Beeper();
             GeneralDrawUtil.CreateScreen();
             processor = new Processor(input, beeper);
+        }
+
+        //A small world in the overhead view: deep sea around an island of soil ringed with sand, a settlement at its middle
+        public static void NewWorld()
+        {
+            GameUtil.ResetPlayer();
+            GameState.groundMap = new short[1024, 1024];
+            GameState.onMap = new short[1024, 1024];
+            GameState.airMap = new short[1024, 1024];
+            for (int x = 0; x < 1024; x++)
+            {
+                for (int z = 0; z < 1024; z++)
+                {
+                    bool island = x >= 480 && x < 544 && z >= 490 && z < 534;
+                    bool shore = x >= 478 && x < 546 && z >= 488 && z < 536;
+                    GameState.groundMap[x, z] = island ? Constants.GT_ARABLE_SOIL : shore ? Constants.GT_FINE_SAND : Constants.GT_DEEP_SEA;
+                }
+            }
+            GameState.entities = new Entity[256];
+            GameState.entityCount = 0;
+            GameUtil.AddEntity("Testby", 512, 512, 0);
+            GameUtil.PositionPlayer(496, 1, 500);
+            //As the menu readies a game
+            GameState.floodFillMap = new bool[1024, 1024];
+            GameState.activeTiles = new short[8192, 2];
+            GameUtil.CheckWorldForActiveTiles();
+            GameState.waveMap = new byte[1024, 1024];
+            GameState.perspective = 1;
+            ProgramState.mode = Constant.MODE_GAME;
         }
 
         public static void Process()
