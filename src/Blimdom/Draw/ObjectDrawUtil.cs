@@ -115,6 +115,9 @@ internal class ObjectDrawUtil
             case 6:
                 DrawHut(projX, projY);
                 break;
+            case 9:
+                //The notice board has no art yet: a blank placeholder
+                break;
             case 10:
                 ImageDrawUtil.DrawImage(Resource.catto, projX, projY);
                 break;

@@ -60,8 +60,8 @@ namespace Game
                     overheadProcessor.ProcessMovementTimer(ProgramUtil.GetMillis());
                     break;
                 case 3:
-                    settlementProcessor.Process();
                     shopProcessor.Process();
+                    settlementProcessor.Process();
                     break;
                 case 4:
                     mapProcessor.Process();
