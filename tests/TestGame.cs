@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using Xunit;
 
@@ -37,6 +38,8 @@ namespace Game
         public static void Restart()
         {
             ProgramState.resourcePath = folder;
+            ProgramState.unity = false;
+            ProgramUtil.isWindows = RuntimeInformation.IsOSPlatform(OSPlatform.Windows);
             ProgramState.mode = Constant.MODE_SPLASH;
             ProgramState.devMode = false;
             ProgramState.typing = false;
