@@ -320,6 +320,8 @@ namespace Game
 
         public static void CheckScreenForActiveTiles()
         {
+            //Tiles that stopped being active leave gaps, which are filled first
+            GameState.firstUnusedActiveTile = 0;
             for (int screenX = 0; screenX < ProgramState.screenWidth; screenX++)
             {
                 for (int screenZ = 0; screenZ < ProgramState.screenHeight; screenZ++)
@@ -364,20 +366,18 @@ namespace Game
                     return;
                 }
             }
-            //Tiles that stopped being active leave gaps, the first of which is used next
             while (GameState.firstUnusedActiveTile < GameState.activeTiles.GetLength(0) && GameState.activeTiles[GameState.firstUnusedActiveTile, 0] > -1)
             {
                 GameState.firstUnusedActiveTile++;
             }
             if (GameState.firstUnusedActiveTile >= GameState.activeTiles.GetLength(0))
             {
-                GameState.firstUnusedActiveTile = 0;
                 return;
             }
             GameState.activeTiles[GameState.firstUnusedActiveTile, 0] = (short)x;
             GameState.activeTiles[GameState.firstUnusedActiveTile, 1] = (short)z;
-            GameState.lastActiveTile = Math.Max(GameState.lastActiveTile, GameState.firstUnusedActiveTile + 1);
-            GameState.firstUnusedActiveTile = 0;
+            GameState.firstUnusedActiveTile++;
+            GameState.lastActiveTile = Math.Max(GameState.lastActiveTile, GameState.firstUnusedActiveTile);
         }
 
         //Settlements
