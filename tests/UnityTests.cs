@@ -40,16 +40,25 @@ namespace Game
             ProgramState.mode = Constant.MODE_SPLASH;
 
             Program.StartFromUnity();
-            Assert.Equal(80, ProgramState.screenWidth);
-            Assert.True(FrameUntil(() => ProgramState.mode == Constant.MODE_SPLASH && ScreenHandedOver().Contains("Galnomex Zalreria")));
+            try
+            {
+                Assert.Equal(80, ProgramState.screenWidth);
+                Assert.True(FrameUntil(() => ProgramState.mode == Constant.MODE_SPLASH && ScreenHandedOver().Contains("Galnomex Zalreria")));
 
-            Program.input.Feed((int)ConsoleKey.Spacebar, ' ');
-            Assert.True(FrameUntil(() => ScreenHandedOver().Contains("Generate world")));
-            Assert.Equal(Constant.MODE_MENU, ProgramState.mode);
+                Program.input.Feed((int)ConsoleKey.Spacebar, ' ');
+                Assert.True(FrameUntil(() => ScreenHandedOver().Contains("Generate world")));
+                Assert.Equal(Constant.MODE_MENU, ProgramState.mode);
 
-            Program.input.Feed((int)ConsoleKey.Q, 'q');
-            Assert.True(FrameUntil(() => UnityConsole.quit));
-            Assert.True(File.Exists(TestGame.folder + "blimdom.cfg"));
+                Program.input.Feed((int)ConsoleKey.Q, 'q');
+                Assert.True(FrameUntil(() => UnityConsole.quit));
+                Assert.True(File.Exists(TestGame.folder + "blimdom.cfg"));
+            }
+            finally
+            {
+                //The renderer's thread ends at its next frame, 50 ms on, once the program has quit
+                ProgramState.mode = Constant.MODE_QUIT;
+                Thread.Sleep(200);
+            }
         }
     }
 }
