@@ -255,7 +255,7 @@ namespace Game
                 int tx = x + random.Next(width + 42) - halfWidth - 21;
                 int tz = z + random.Next(depth + 42) - halfDepth - 21;
 
-                if ((tx >= 0) && (tx < 1024) && (tz >= 0) && (tz < 1024))
+                if ((tx >= 0) && (tx < 1024) && (tz > 0) && (tz < 1023))
                 {
                     if (GameState.groundMap[tx, tz] == 5)
                     {
@@ -445,7 +445,7 @@ namespace Game
                 int tx = x + random.Next(width + 42) - halfWidth - 21;
                 int tz = z + random.Next(depth + 42) - halfDepth - 21;
 
-                if ((tx >= 0) && (tx < 1024) && (tz >= 0) && (tz < 1024))
+                if ((tx >= 0) && (tx < 1024) && (tz > 0) && (tz < 1023))
                 {
                     if (GameState.groundMap[tx, tz] == 5)
                     {
