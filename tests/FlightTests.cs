@@ -181,7 +181,18 @@ namespace Game
                 GameState.groundMap[501, z] = Constants.GT_BUBBLING_LAVA;
             }
 
-            Assert.True(TestGame.RunUntil(() => GameState.waveMap[477, 510] + GameState.waveMap[476, 510] > 0, 10000));
+            //A shore wave can start on any screen row of the water columns
+            Assert.True(TestGame.RunUntil(() =>
+            {
+                for (int z = 480; z < 520; z++)
+                {
+                    if (GameState.waveMap[477, z] + GameState.waveMap[476, z] > 0)
+                    {
+                        return true;
+                    }
+                }
+                return false;
+            }, 10000));
             Assert.True(TestGame.RunUntil(() => GameState.waveMap[500, 510] + GameState.waveMap[501, 510] > 0, 10000));
         }
 
