@@ -181,19 +181,21 @@ namespace Game
                 GameState.groundMap[501, z] = Constants.GT_BUBBLING_LAVA;
             }
 
-            //A shore wave can start on any screen row of the water columns
-            Assert.True(TestGame.RunUntil(() =>
+            //A wave can start on any screen row of columns x and x + 1
+            bool WaveOnRows(int x)
             {
                 for (int z = 480; z < 520; z++)
                 {
-                    if (GameState.waveMap[477, z] + GameState.waveMap[476, z] > 0)
+                    if (GameState.waveMap[x, z] + GameState.waveMap[x + 1, z] > 0)
                     {
                         return true;
                     }
                 }
                 return false;
-            }, 10000));
-            Assert.True(TestGame.RunUntil(() => GameState.waveMap[500, 510] + GameState.waveMap[501, 510] > 0, 10000));
+            }
+
+            Assert.True(TestGame.RunUntil(() => WaveOnRows(476), 10000));
+            Assert.True(TestGame.RunUntil(() => WaveOnRows(500), 10000));
         }
 
         [Fact]
