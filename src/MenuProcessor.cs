@@ -230,7 +230,7 @@ namespace Game
 
         void ChooseGenerate()
         {
-            if (ProgramState.savingTick <= 0 && WriteUtil.saveThread.Status != TaskStatus.Running && WriteUtil.generationThread.Status != TaskStatus.Running)
+            if (ProgramState.savingTick <= 0 && WriteUtil.saveThread.Status != TaskStatus.Running && WriteUtil.generationThread.Status == TaskStatus.Created)
             {
                 beeper.BeepAcknowledge();
                 ProgramUtil.SetMessage(ProgramState.text.GetText("generating"));

@@ -73,7 +73,9 @@ namespace Game
 
             Assert.Equal(Constant.MAX_HORIZONTAL_VELOCITIES[BlimpType.DART], GameState.playerVelocityX);
             Assert.Equal(Constant.MAX_LONGITUDINAL_VELOCITIES[BlimpType.DART], GameState.playerVelocityZ, 3);
-            Assert.True(TestGame.RunUntil(() => GameState.playerX < 100, 5000));
+            //The blimp's tile stays on the map as it crosses the edge
+            Assert.True(TestGame.RunUntil(() => GameState.playerX < 100 || GameState.playerX >= Constant.MAP_WIDTH, 5000));
+            Assert.True(GameState.playerX < 100);
             Assert.True(GameState.playerZ > 500);
             Assert.True(GameState.fogMap[GameState.playerX, GameState.playerZ]);
             Assert.True(GameState.fogMap[1023, GameState.playerZ]);

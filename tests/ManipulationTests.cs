@@ -218,6 +218,14 @@ namespace Game
             GameState.onMap[492, 502] = Constants.ON_WINDMILL_ACTIVE;
             Assert.True(TestGame.RunUntil(() => GameState.onMap[490, 499] > 0 && GameState.onMap[490, 498] > 0, 5000));
             Assert.Contains(GameState.onMap[490, 498], new short[] { Constants.ON_POTTABLE_WATER, Constants.ON_GEMSTONE });
+
+            //A second powered lift beside the same yard fills a square of its own in the same pass
+            GameState.onMap[491, 498] = Constants.ON_WATER_LIFT;
+            GameState.onMap[492, 497] = Constants.ON_WINDMILL_ACTIVE;
+            TestGame.Run(300);
+            GameState.onMap[490, 499] = GameState.onMap[490, 498] = 0;
+            Assert.True(TestGame.RunUntil(() => GameState.onMap[490, 499] > 0 || GameState.onMap[490, 498] > 0, 5000));
+            Assert.True(GameState.onMap[490, 499] > 0 && GameState.onMap[490, 498] > 0);
         }
 
         [Fact]

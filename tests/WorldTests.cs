@@ -14,6 +14,8 @@ namespace Game
             Assert.False(ProgramState.worldExists);
 
             TestGame.Press(ConsoleKey.G, 'g');
+            //A second G while the generator is yet to run is ignored
+            TestGame.Press(ConsoleKey.G, 'g');
             Assert.True(TestGame.RunUntil(() => WorldGenerator.GetMessages() != null && WorldGenerator.GetMessages()[0] != null, 5000));
             Assert.Contains("[stage 1 of 9]", TestGame.Draw());
             Assert.True(TestGame.RunUntil(() => ProgramState.worldExists, 120000));

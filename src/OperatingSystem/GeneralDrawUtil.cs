@@ -558,7 +558,7 @@ namespace Game {
 
             DrawCharacter('█', xStart, y + 1);
             DrawCharacter('█', xEnd, y + 1);
-            DrawBox(0, xStart + 1, y + 1, xEnd - 1, y + 1);
+            DrawBox(0, xStart + 1, y + 1, xEnd, y + 2);
             DrawColouredText(label, 0, 15, xStart, y);
             DrawText((editing && ProgramState.flash) ? (text + "▌") : text, xStart + 1, y + 1);
         }

@@ -231,7 +231,7 @@ namespace Game {
             }
 
             GameState.playerRealX = tempRealX;
-            GameState.playerX = x;
+            GameState.playerX = (int)tempRealX;
 
             if (y >= 0 && y < 30) {
                 GameState.playerRealY = tempRealY;

@@ -84,7 +84,7 @@ namespace Game
                 {
                     LinuxConsole.End();
                 }
-                beeper.running = false;
+                if (beeper != null) beeper.running = false;
                 Environment.Exit(0);
             }
         }

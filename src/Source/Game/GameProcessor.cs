@@ -192,6 +192,8 @@ namespace Game
                             PickResource(x, z);
                             if (pickedResource > 0)
                             {
+                                // clear the marks of an earlier tile's fill so that tiles sharing a yard each find a square
+                                System.Array.Clear(GameState.floodFillMap);
                                 // could be anywhere in the flood fill - prefer the ground adjacent first or last if not available
                                 if (GameState.groundMap[x, z - 1] == Constants.GT_WORK_YARD_GROUND && GameState.onMap[x, z - 1] == 0)
                                 {
