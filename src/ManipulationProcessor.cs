@@ -105,88 +105,88 @@ namespace Game {
 
         private void Harvest(int x, int z) {
             switch (GameState.onMap[x, z]) {
-                case Constant.ON_TYPE_TREE_APPLE:
-                case Constant.ON_TYPE_TREE_PEACH: {
+                case Constants.ON_SPRUCE_TREE:
+                case Constants.ON_OAK_TREE: {
                     beeper.BeepAcknowledge();
-                    ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constant.ON_TYPE_FRUIT_APPLE) + " (x2)");
-                    InventoryUtil.Give(GameState.inventory, Constant.ON_TYPE_FRUIT_APPLE, 1);
+                    ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constants.ON_STACK_OF_WOOD) + " (x2)");
+                    InventoryUtil.Give(GameState.inventory, Constants.ON_STACK_OF_WOOD, 1);
                     if (random.Next(6) == 0) {
-                        ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constant.ON_TYPE_WOOD));
-                        InventoryUtil.Give(GameState.inventory, Constant.ON_TYPE_WOOD, 1);
+                        ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constants.ON_TREE_SAPPLING));
+                        InventoryUtil.Give(GameState.inventory, Constants.ON_TREE_SAPPLING, 1);
                     }
                     GameState.onMap[x, z] = Constant.ON_TYPE_NOTHING;
                     break;
                 }
-                case 5: {
+                case Constants.ON_YEW_TREE: {
                     beeper.BeepAcknowledge();
-                    ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constant.ON_TYPE_FRUIT_APPLE) + " (x3)");
-                    InventoryUtil.Give(GameState.inventory, Constant.ON_TYPE_FRUIT_APPLE, 2);
+                    ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constants.ON_STACK_OF_WOOD) + " (x3)");
+                    InventoryUtil.Give(GameState.inventory, Constants.ON_STACK_OF_WOOD, 2);
                     if (random.Next(6) == 0) {
-                        ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constant.ON_TYPE_WOOD));
-                        InventoryUtil.Give(GameState.inventory, Constant.ON_TYPE_WOOD, 2);
+                        ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constants.ON_TREE_SAPPLING));
+                        InventoryUtil.Give(GameState.inventory, Constants.ON_TREE_SAPPLING, 2);
                     }
                     GameState.onMap[x, z] = Constant.ON_TYPE_NOTHING;
                     break;
                 }
-                case Constant.ON_TYPE_BUSH_BERRY: {
+                case Constants.ON_WOODY_SAPPLING: {
                     beeper.BeepAcknowledge();
-                    ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constant.ON_TYPE_FRUIT_APPLE));
-                    InventoryUtil.Give(GameState.inventory, Constant.ON_TYPE_FRUIT_APPLE, 1);
+                    ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constants.ON_STACK_OF_WOOD));
+                    InventoryUtil.Give(GameState.inventory, Constants.ON_STACK_OF_WOOD, 1);
                     if (random.Next(16) == 0) {
-                        ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constant.ON_TYPE_SEED_APPLE));
-                        InventoryUtil.Give(GameState.inventory, Constant.ON_TYPE_SEED_APPLE, 1);
+                        ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constants.ON_TREE_SAPPLING));
+                        InventoryUtil.Give(GameState.inventory, Constants.ON_TREE_SAPPLING, 1);
                     }
                     GameState.onMap[x, z] = Constant.ON_TYPE_NOTHING;
                     break;
                 }
-                case Constant.ON_TYPE_BUSH_BERRY_MATURE: {
+                case Constants.ON_BUBBLE_PLANT: {
                     beeper.BeepAcknowledge();
-                    ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constant.ON_TYPE_FRUIT_STRAWBERRY));
-                    InventoryUtil.Give(GameState.inventory, Constant.ON_TYPE_FRUIT_STRAWBERRY, 1);
+                    ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constants.ON_BUBBLE_FRUIT));
+                    InventoryUtil.Give(GameState.inventory, Constants.ON_BUBBLE_FRUIT, 1);
                     if (random.Next(4) == 0) {
-                        ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constant.ON_TYPE_SEED_STRAWBERRY));
-                        InventoryUtil.Give(GameState.inventory, Constant.ON_TYPE_SEED_STRAWBERRY, 1);
+                        ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constants.ON_BUBBLE_PLANT_SEED));
+                        InventoryUtil.Give(GameState.inventory, Constants.ON_BUBBLE_PLANT_SEED, 1);
                     }
-                    GameState.onMap[x, z] = Constant.ON_TYPE_NOTHING_BARE;
+                    GameState.onMap[x, z] = Constants.ON_BUBBLE_PLANT_SPROUT;
                     break;
                 }
-                case Constant.ON_TYPE_BUSH_SHRUB_MATURE: {
+                case Constants.ON_ORACOT_PLANT: {
                     beeper.BeepAcknowledge();
-                    ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constant.ON_TYPE_FRUIT_GRAPE));
-                    InventoryUtil.Give(GameState.inventory, Constant.ON_TYPE_FRUIT_GRAPE, 1);
+                    ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constants.ON_ORACOT_FRUIT));
+                    InventoryUtil.Give(GameState.inventory, Constants.ON_ORACOT_FRUIT, 1);
                     if (random.Next(4) == 0) {
-                        ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constant.ON_TYPE_SEED_GRAPE));
-                        InventoryUtil.Give(GameState.inventory, Constant.ON_TYPE_SEED_GRAPE, 1);
+                        ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constants.ON_ORACOT_PLANT_SEED));
+                        InventoryUtil.Give(GameState.inventory, Constants.ON_ORACOT_PLANT_SEED, 1);
                     }
-                    GameState.onMap[x, z] = Constant.ON_TYPE_NOTHING_SHRUB;
+                    GameState.onMap[x, z] = Constants.ON_ORACOT_PLANT_SPROUT;
                     break;
                 }
-                case Constant.ON_TYPE_FLOWER_ROSE_MATURE: {
+                case Constants.ON_COTTON_PLANT: {
                     beeper.BeepAcknowledge();
-                    ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constant.ON_TYPE_FRUIT_ROSE));
-                    InventoryUtil.Give(GameState.inventory, Constant.ON_TYPE_FRUIT_ROSE, 1);
+                    ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constants.ON_QUILTING));
+                    InventoryUtil.Give(GameState.inventory, Constants.ON_QUILTING, 1);
                     if (random.Next(4) == 0) {
-                        ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constant.ON_TYPE_SEED_ROSE));
-                        InventoryUtil.Give(GameState.inventory, Constant.ON_TYPE_SEED_ROSE, 1);
+                        ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constants.ON_COTTON_PLANT_SEED));
+                        InventoryUtil.Give(GameState.inventory, Constants.ON_COTTON_PLANT_SEED, 1);
                     }
-                    GameState.onMap[x, z] = Constant.ON_TYPE_NOTHING_FLOWER;
+                    GameState.onMap[x, z] = Constants.ON_COTTON_PLANT_SPROUT;
                     break;
                 }
-                case Constant.ON_TYPE_MELON_VINE_MATURE: {
+                case Constants.ON_GARLIC_PLANT: {
                     beeper.BeepAcknowledge();
-                    ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constant.ON_TYPE_FRUIT_MELON));
-                    InventoryUtil.Give(GameState.inventory, Constant.ON_TYPE_FRUIT_MELON, 4);
+                    ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constants.ON_CLOVE_OF_GARLIC));
+                    InventoryUtil.Give(GameState.inventory, Constants.ON_CLOVE_OF_GARLIC, 4);
                     if (random.Next(4) == 0) {
-                        ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constant.ON_TYPE_SEED_MELON));
-                        InventoryUtil.Give(GameState.inventory, Constant.ON_TYPE_SEED_MELON, 1);
+                        ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constants.ON_GARLIC_PLANT_SEED));
+                        InventoryUtil.Give(GameState.inventory, Constants.ON_GARLIC_PLANT_SEED, 1);
                     }
-                    GameState.onMap[x, z] = Constant.ON_TYPE_NOTHING_SPROUT;
+                    GameState.onMap[x, z] = Constants.ON_GARLIC_PLANT_SPROUT;
                     break;
                 }
-                case Constant.ON_TYPE_TREE_RUBBER_MATURE: {
+                case Constants.ON_POISONOUS_TREE: {
                     beeper.BeepAcknowledge();
-                    ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constant.ON_TYPE_LATEX) + " (x2)");
-                    InventoryUtil.Give(GameState.inventory, Constant.ON_TYPE_LATEX, 5);
+                    ProgramUtil.SetMessage(ProgramState.text.GetText("harvested") + ProgramState.text.GetOnTileName(Constants.ON_POISONOUS_SPORE) + " (x2)");
+                    InventoryUtil.Give(GameState.inventory, Constants.ON_POISONOUS_SPORE, 5);
                     GameState.onMap[x, z] = Constant.ON_TYPE_NOTHING;
                     break;
                 }
@@ -209,32 +209,32 @@ namespace Game {
         private void Clear(int x, int z) {
             if (GameState.onMap[x, z] == Constant.ON_TYPE_NOTHING) {
                 switch (GameState.groundMap[x, z]) {
-                    case 5: {
-                        if (GameUtil.GroundTileIsType(x - 1, z, 4) || GameUtil.GroundTileIsType(x + 1, z, 4) || GameUtil.GroundTileIsType(x, z - 1, 4) || GameUtil.GroundTileIsType(x, z + 1, 4)) {
+                    case Constants.GT_ROCKS_AND_BOULDERS: {
+                        if (GameUtil.GroundTileIsType(x - 1, z, Constants.GT_ARABLE_SOIL) || GameUtil.GroundTileIsType(x + 1, z, Constants.GT_ARABLE_SOIL) || GameUtil.GroundTileIsType(x, z - 1, Constants.GT_ARABLE_SOIL) || GameUtil.GroundTileIsType(x, z + 1, Constants.GT_ARABLE_SOIL)) {
                             beeper.BeepAcknowledge();
-                            GameState.groundMap[x, z] = 4;
+                            GameState.groundMap[x, z] = Constants.GT_ARABLE_SOIL;
                         }
                         else {
                             beeper.BeepAcknowledge();
-                            GameState.groundMap[x, z] = 3;
+                            GameState.groundMap[x, z] = Constant.GROUND_TYPE_LAND;
                         }
                         break;
                     }
-                    case 6: {
-                        if (GameUtil.GroundTileIsType(x - 1, z, 5) || GameUtil.GroundTileIsType(x + 1, z, 5) || GameUtil.GroundTileIsType(x, z - 1, 5) || GameUtil.GroundTileIsType(x, z + 1, 5)) {
+                    case Constants.GT_SETTLED_SNOW: {
+                        if (GameUtil.GroundTileIsType(x - 1, z, Constants.GT_ROCKS_AND_BOULDERS) || GameUtil.GroundTileIsType(x + 1, z, Constants.GT_ROCKS_AND_BOULDERS) || GameUtil.GroundTileIsType(x, z - 1, Constants.GT_ROCKS_AND_BOULDERS) || GameUtil.GroundTileIsType(x, z + 1, Constants.GT_ROCKS_AND_BOULDERS)) {
                             beeper.BeepAcknowledge();
-                            GameState.groundMap[x, z] = 5;
+                            GameState.groundMap[x, z] = Constants.GT_ROCKS_AND_BOULDERS;
                         }
                         break;
                     }
-                    case 4: {
-                        if (GameUtil.GroundTileIsType(x - 1, z, 3) || GameUtil.GroundTileIsType(x + 1, z, 3) || GameUtil.GroundTileIsType(x, z - 1, 3) || GameUtil.GroundTileIsType(x, z + 1, 3)) {
+                    case Constants.GT_ARABLE_SOIL: {
+                        if (GameUtil.GroundTileIsType(x - 1, z, Constant.GROUND_TYPE_LAND) || GameUtil.GroundTileIsType(x + 1, z, Constant.GROUND_TYPE_LAND) || GameUtil.GroundTileIsType(x, z - 1, Constant.GROUND_TYPE_LAND) || GameUtil.GroundTileIsType(x, z + 1, Constant.GROUND_TYPE_LAND)) {
                             beeper.BeepAcknowledge();
-                            GameState.groundMap[x, z] = 3;
+                            GameState.groundMap[x, z] = Constant.GROUND_TYPE_LAND;
                         }
                         break;
                     }
-                    case 3: {
+                    case Constant.GROUND_TYPE_LAND: {
                         if (GameUtil.GroundTileIsType(x - 1, z, Constant.GROUND_TYPE_WATER) || GameUtil.GroundTileIsType(x + 1, z, Constant.GROUND_TYPE_WATER) || GameUtil.GroundTileIsType(x, z - 1, Constant.GROUND_TYPE_WATER) || GameUtil.GroundTileIsType(x, z + 1, Constant.GROUND_TYPE_WATER)) {
                             beeper.BeepAcknowledge();
                             GameState.groundMap[x, z] = Constant.GROUND_TYPE_WATER;
@@ -250,19 +250,19 @@ namespace Game {
                     }
                     case Constant.GROUND_TYPE_YARD: {
                         beeper.BeepAcknowledge();
-                        GameState.groundMap[x, z] = 4;
+                        GameState.groundMap[x, z] = Constants.GT_ARABLE_SOIL;
                         break;
                     }
-                    case 9: {
+                    case Constants.GT_BOARDS: {
                         beeper.BeepAcknowledge();
-                        GameState.groundMap[x, z] = 4;
+                        GameState.groundMap[x, z] = Constants.GT_ARABLE_SOIL;
                         break;
                     }
                 }
             }
             else {
                 switch (GameState.onMap[x, z]) {
-                    case 42: {
+                    case Constants.ON_MARKER: {
                         GameUtil.RemoveEntity(x, z);
                         break;
                     }
@@ -332,7 +332,7 @@ namespace Game {
             }
 
             switch (buildTemplate.onTile) {
-                case 42: {
+                case Constants.ON_MARKER: {
                     GameUtil.AddEntity("Marker stone", x, z, Constant.ENTITY_TYPE_STONE);
                     break;
                 }
@@ -383,44 +383,44 @@ namespace Game {
 
         private void ToggleTile(int x, int z) {
             switch (GameState.onMap[x, z]) {
-                case Constant.ON_TYPE_DOOR_CLOSED: {
+                case Constants.ON_WINDMILL_ACTIVE: {
                     beeper.BeepMessage();
-                    GameState.onMap[x, z] = Constant.ON_TYPE_DOOR_OPEN;
+                    GameState.onMap[x, z] = Constants.ON_WINDMILL_INACTIVE;
                     break;
                 }
-                case Constant.ON_TYPE_DOOR_OPEN: {
+                case Constants.ON_WINDMILL_INACTIVE: {
                     beeper.BeepAcknowledge();
-                    GameState.onMap[x, z] = Constant.ON_TYPE_DOOR_CLOSED;
+                    GameState.onMap[x, z] = Constants.ON_WINDMILL_ACTIVE;
                     break;
                 }
-                case 35: {
+                case Constants.ON_WATERMILL_ACTIVE: {
                     beeper.BeepMessage();
-                    GameState.onMap[x, z] = 36;
+                    GameState.onMap[x, z] = Constants.ON_WATERMILL_INACTIVE;
                     break;
                 }
-                case 36: {
+                case Constants.ON_WATERMILL_INACTIVE: {
                     beeper.BeepAcknowledge();
-                    GameState.onMap[x, z] = 35;
+                    GameState.onMap[x, z] = Constants.ON_WATERMILL_ACTIVE;
                     break;
                 }
-                case 42: {
+                case Constants.ON_MARKER: {
                     beeper.BeepMessage();
                     GameState.onMap[x, z] = 43;
                     break;
                 }
                 case 43: {
                     beeper.BeepAcknowledge();
-                    GameState.onMap[x, z] = 42;
+                    GameState.onMap[x, z] = Constants.ON_MARKER;
                     break;
                 }
-                case 44: {
+                case Constants.ON_HEAT_PUMP_ACTIVE: {
                     beeper.BeepMessage();
-                    GameState.onMap[x, z] = 45;
+                    GameState.onMap[x, z] = Constants.ON_HEAT_PUMP_INACTIVE;
                     break;
                 }
-                case 45: {
+                case Constants.ON_HEAT_PUMP_INACTIVE: {
                     beeper.BeepAcknowledge();
-                    GameState.onMap[x, z] = 44;
+                    GameState.onMap[x, z] = Constants.ON_HEAT_PUMP_ACTIVE;
                     break;
                 }
             }

@@ -241,7 +241,7 @@ namespace Game {
                 GameState.playerVelocityY = 0.0f;
             }
 
-            int maxPlayerHeight = GameUtil.CountComponents(Constant.JOURNAL_LADDER) >= 2 ? 30 : 20;
+            int maxPlayerHeight = GameUtil.CountComponents(Constants.C_BALLOON) >= 2 ? 30 : 20;
             if (GameState.playerY > maxPlayerHeight) {
                 GameState.playerVelocityY = -0.1f;
                 GameState.playerRealY = tempRealY;

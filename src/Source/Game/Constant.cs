@@ -26,7 +26,6 @@ namespace Game
         public const int DIRECTION_TYPE_POSITIVE = 1;
         public const int DIRECTION_TYPE_NEGATIVE = -1;
 
-        public const byte JOURNAL_LADDER = Constants.C_BALLOON;
         public const byte ENTITY_TYPE_STONE = 2;
 
         public const short GROUND_TYPE_WATER = Constants.GT_SHALLOW_WATER;
@@ -35,32 +34,6 @@ namespace Game
         public const short GROUND_TYPE_YARD = Constants.GT_WORK_YARD_GROUND;
 
         public const short ON_TYPE_NOTHING = 0;
-        public const short ON_TYPE_WOOD = Constants.ON_TREE_SAPPLING;
-        public const short ON_TYPE_SEED_APPLE = Constants.ON_TREE_SAPPLING;
-        public const short ON_TYPE_BUSH_BERRY = Constants.ON_WOODY_SAPPLING;
-        public const short ON_TYPE_TREE_APPLE = Constants.ON_SPRUCE_TREE;
-        public const short ON_TYPE_TREE_PEACH = Constants.ON_OAK_TREE;
-        public const short ON_TYPE_FRUIT_APPLE = Constants.ON_STACK_OF_WOOD;
-        public const short ON_TYPE_TREE_RUBBER_MATURE = Constants.ON_POISONOUS_TREE;
-        public const short ON_TYPE_LATEX = Constants.ON_POISONOUS_SPORE;
-        public const short ON_TYPE_SEED_STRAWBERRY = Constants.ON_BUBBLE_PLANT_SEED;
-        public const short ON_TYPE_NOTHING_BARE = Constants.ON_BUBBLE_PLANT_SPROUT;
-        public const short ON_TYPE_BUSH_BERRY_MATURE = Constants.ON_BUBBLE_PLANT;
-        public const short ON_TYPE_FRUIT_STRAWBERRY = Constants.ON_BUBBLE_FRUIT;
-        public const short ON_TYPE_SEED_GRAPE = Constants.ON_ORACOT_PLANT_SEED;
-        public const short ON_TYPE_NOTHING_SHRUB = Constants.ON_ORACOT_PLANT_SPROUT;
-        public const short ON_TYPE_BUSH_SHRUB_MATURE = Constants.ON_ORACOT_PLANT;
-        public const short ON_TYPE_FRUIT_GRAPE = Constants.ON_ORACOT_FRUIT;
-        public const short ON_TYPE_SEED_ROSE = Constants.ON_COTTON_PLANT_SEED;
-        public const short ON_TYPE_NOTHING_FLOWER = Constants.ON_COTTON_PLANT_SPROUT;
-        public const short ON_TYPE_FLOWER_ROSE_MATURE = Constants.ON_COTTON_PLANT;
-        public const short ON_TYPE_FRUIT_ROSE = Constants.ON_QUILTING;
-        public const short ON_TYPE_SEED_MELON = Constants.ON_GARLIC_PLANT_SEED;
-        public const short ON_TYPE_NOTHING_SPROUT = Constants.ON_GARLIC_PLANT_SPROUT;
-        public const short ON_TYPE_MELON_VINE_MATURE = Constants.ON_GARLIC_PLANT;
-        public const short ON_TYPE_FRUIT_MELON = Constants.ON_CLOVE_OF_GARLIC;
-        public const short ON_TYPE_DOOR_CLOSED = Constants.ON_WINDMILL_ACTIVE;
-        public const short ON_TYPE_DOOR_OPEN = Constants.ON_WINDMILL_INACTIVE;
 
         //Settlement objects, as ObjectDrawUtil draws them
         public const byte OBJECT_TYPE_MOUNTAIN = Constants.Y_MOUNTAIN;
