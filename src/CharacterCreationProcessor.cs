@@ -186,7 +186,7 @@ namespace Game
             if (input.cKey)
             {
                 beeper.BeepAcknowledge();
-                GameUtil.SetPerspective(1); //Default
+                GameUtil.SetPerspective(Constant.MAP_TYPE_OUTWARD); //Default
             }
         }
     }

@@ -309,14 +309,14 @@ namespace Game
             if (input.oKey || input.eKey)
             {
                 beeper.BeepAcknowledge();
-                GameUtil.SetPerspective(1); //Default perspective
+                GameUtil.SetPerspective(Constant.MAP_TYPE_OUTWARD); //Default perspective
             }
 
             //Flush
             if (input.pKey)
             {
                 beeper.BeepAcknowledge();
-                GameUtil.SetPerspective(4); //Flush
+                GameUtil.SetPerspective(Constant.MAP_TYPE_PARTIAL); //Flush
             }
         }
 

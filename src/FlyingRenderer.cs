@@ -9,7 +9,7 @@ namespace Game
         {
             if (ProgramState.showUi)
             {
-                if (GameState.perspective == 1 && !GameState.manipulate)
+                if (GameState.perspective == Constant.MAP_TYPE_OUTWARD && !GameState.manipulate)
                 {
                     DrawControls();
                     DrawResourceBars();

@@ -35,7 +35,7 @@ namespace Game
             if (input.GetAnyKey())
             {
                 beeper.BeepAcknowledge();
-                ProgramState.mode = 4;    //Game
+                ProgramState.mode = Constant.MODE_MENU;
             }
         }
 
@@ -52,7 +52,7 @@ namespace Game
                 if (GameState.introSlide >= Resource.introSlides.Length)
                 {
                     //End intro sequence
-                    ProgramState.mode = 4;   //Game
+                    ProgramState.mode = Constant.MODE_MENU;
                 }
                 else
                 {

@@ -6,7 +6,7 @@ namespace Game
     {
         public void Draw()
         {
-            if (GameState.perspective == 1 && GameState.manipulate)
+            if (GameState.perspective == Constant.MAP_TYPE_OUTWARD && GameState.manipulate)
             {
                 DrawMarker();
 

@@ -210,7 +210,7 @@ namespace Game
                     InitialiseGame();
                     GameUtil.PositionPlayer(GameState.playerX, GameState.playerY, GameState.playerZ);
                     GameUtil.CheckWorldForActiveTiles();
-                    ProgramState.mode = 5;    //Intro
+                    ProgramState.mode = Constant.MODE_GAME;
                 }
             }
         }
@@ -247,7 +247,7 @@ namespace Game
             {
                 beeper.BeepAcknowledge();
                 WriteUtil.SaveConfig();
-                ProgramState.mode = 0;    //Quit
+                ProgramState.mode = Constant.MODE_QUIT;
             }
         }
     }

@@ -8,7 +8,7 @@ namespace Game
         {
             DrawWorld();
 
-            if (ProgramState.showUi && GameState.perspective == 1)
+            if (ProgramState.showUi && GameState.perspective == Constant.MAP_TYPE_OUTWARD)
                 DrawUi();
         }
 

@@ -27,7 +27,7 @@ namespace Game
 
         public void Start()
         {
-            while (ProgramState.mode != 0)
+            while (ProgramState.mode != Constant.NO_MODE)
             {
                 long startTime = ProgramUtil.GetMillis();
                 Process();
@@ -47,7 +47,7 @@ namespace Game
                 lastProcessFromUnityUpdate = millis;
                 Process();
             }
-            if (ProgramState.mode == 0)
+            if (ProgramState.mode == Constant.NO_MODE)
             {
                 UnityConsole.Quit();
             }
@@ -58,24 +58,24 @@ namespace Game
             ProcessGeneral();
             switch (ProgramState.mode)
             {
-                case 0:
+                case Constant.MODE_QUIT:
                     break;
-                case 1:
+                case Constant.MODE_SAVE:
                     if (WriteUtil.saveThread.IsCompleted)
                     {
-                        ProgramState.mode = 4;
+                        ProgramState.mode = Constant.MODE_MENU;
                     }
                     break;
-                case 2:
+                case Constant.MODE_SPLASH:
                     splashProcessor.Process();
                     break;
-                case 3:
+                case Constant.MODE_INTRO:
                     introProcessor.Process();
                     break;
-                case 4:
+                case Constant.MODE_MENU:
                     menuProcessor.Process();
                     break;
-                case 5:
+                case Constant.MODE_GAME:
                     gameProcessor.Process();
                     break;
             }
@@ -86,7 +86,7 @@ namespace Game
         {
             long millis = ProgramUtil.GetMillis();
             beeper.on = ProgramState.beeperOn;
-            if (ProgramState.mode != 2)
+            if (ProgramState.mode != Constant.MODE_SPLASH)
             {
                 if (millis >= lastMessageUpdate + 100)
                 {

@@ -24,7 +24,7 @@ namespace Game
             //Potentially skip screen
             if (input.GetAnyKey())
             {
-                ProgramState.mode = 4;    //Game
+                ProgramState.mode = Constant.MODE_MENU;
             }
 
             long t = ProgramUtil.GetMillis();
@@ -50,11 +50,11 @@ namespace Game
                     {
                         if (ProgramState.worldExists)
                         {
-                            ProgramState.mode = 4;
+                            ProgramState.mode = Constant.MODE_MENU;
                         }
                         else
                         {
-                            ProgramState.mode = 3;
+                            ProgramState.mode = Constant.MODE_INTRO;
                         }
                     }
                 }

@@ -90,7 +90,7 @@ namespace Game
             if (input.qKey)
             {
                 // quit now
-                ProgramState.mode = 1;
+                ProgramState.mode = Constant.MODE_SAVE;
                 ProgramState.savingTick = (ProgramUtil.isWindows) ? 15 : 40;
                 ProgramState.worldExists = false; // to avoid re-writing the map file to give the impression of completion
                 // clear any message so it doesn't linger onto the saving screen
