@@ -42,11 +42,11 @@ namespace Game
                             groundTile = 1;
                         
                         var character = Constant.GROUND_CHARACTERS[groundTile];
-                        var forground = Constant.GROUND_FRONT_COLOURS[groundTile];
+                        var foreground = Constant.GROUND_FRONT_COLOURS[groundTile];
                         var back = Constant.GROUND_BACK_COLOURS[groundTile];
 
                         // render icon
-                        GeneralDrawUtil.DrawCharacter(forground, back, character, x, z);
+                        GeneralDrawUtil.DrawCharacter(foreground, back, character, x, z);
                     }
                 }
 

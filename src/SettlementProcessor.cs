@@ -107,9 +107,9 @@ namespace Game
             if (input.downKey && GameState.inObject > -1)
             {
                 beeper.BeepAcknowledge ();
-                int object2 = GameState.inObject;
+                int leftObject = GameState.inObject;
                 GameState.inObject = -1;
-                GameState.townX = GameUtil.GetCurrentForegroundObjects () [object2].x;
+                GameState.townX = GameUtil.GetCurrentForegroundObjects () [leftObject].x;
             }
             if ((input.upKey || input.spaceKey) && GameState.inFrontOfObject > -1)
             {

@@ -2,7 +2,7 @@ namespace Game.core.rendering.programModes
 {
     internal class GameRenderer
     {
-        private OverheadRenderer overheardRenderer;
+        private OverheadRenderer overheadRenderer;
         private CharacterCreationRenderer characterCreationRenderer;
         private DirigibleRenderer dirigibleRenderer;
         private TownRenderer townRenderer;
@@ -11,7 +11,7 @@ namespace Game.core.rendering.programModes
         public GameRenderer()
         {
             characterCreationRenderer = new CharacterCreationRenderer();
-            overheardRenderer = new OverheadRenderer();
+            overheadRenderer = new OverheadRenderer();
             dirigibleRenderer = new DirigibleRenderer();
             townRenderer = new TownRenderer();
             mapRenderer = new MapRenderer();
@@ -22,7 +22,7 @@ namespace Game.core.rendering.programModes
             switch (GameState.perspective)
             {
                 case 1:
-                    overheardRenderer.Draw();
+                    overheadRenderer.Draw();
                     break;
                 case 2:
                     dirigibleRenderer.Draw();
@@ -35,7 +35,7 @@ namespace Game.core.rendering.programModes
                     break;
                 case 0:
                 default:
-                    overheardRenderer.Draw();
+                    overheadRenderer.Draw();
                     characterCreationRenderer.Draw();
                     break;
             }
