@@ -28,68 +28,68 @@ namespace Game
             if (GameState.characterCreationOption == 0)
             {
                 string name = ProgramState.text.GetText("name") + ProgramState.typedString;
-                GeneralDrawUtil.DrawText(name, (int)ProgramState.midScreenX, 10);
+                GeneralDrawUtil.DrawText(name, ProgramState.midScreenX, 10);
                 if (ProgramState.flash)
                 {
-                    GeneralDrawUtil.DrawCharacter(1, '▌', (int)(ProgramState.midScreenX + name.Length), 10);
+                    GeneralDrawUtil.DrawCharacter(1, '▌', ProgramState.midScreenX + name.Length, 10);
                 }
             }
             else
             {
-                GeneralDrawUtil.DrawText(ProgramState.text.GetText("name") + GameState.playerAvatar.name, (int)ProgramState.midScreenX, 10);
+                GeneralDrawUtil.DrawText(ProgramState.text.GetText("name") + GameState.playerAvatar.name, ProgramState.midScreenX, 10);
             }
-            GeneralDrawUtil.DrawText(ProgramState.text.GetText("hairType") + GameState.playerAvatar.hairType, (int)ProgramState.midScreenX, 12);
-            GeneralDrawUtil.DrawText(ProgramState.text.GetText("eyeType") + GameState.playerAvatar.eyeType, (int)ProgramState.midScreenX, 14);
-            GeneralDrawUtil.DrawText(ProgramState.text.GetText("mouthType") + GameState.playerAvatar.mouthType, (int)ProgramState.midScreenX, 16);
+            GeneralDrawUtil.DrawText(ProgramState.text.GetText("hairType") + GameState.playerAvatar.hairType, ProgramState.midScreenX, 12);
+            GeneralDrawUtil.DrawText(ProgramState.text.GetText("eyeType") + GameState.playerAvatar.eyeType, ProgramState.midScreenX, 14);
+            GeneralDrawUtil.DrawText(ProgramState.text.GetText("mouthType") + GameState.playerAvatar.mouthType, ProgramState.midScreenX, 16);
 
             // skin
-            GeneralDrawUtil.DrawText(ProgramState.text.GetText("skinColour"), (int)ProgramState.midScreenX, 18);
+            GeneralDrawUtil.DrawText(ProgramState.text.GetText("skinColour"), ProgramState.midScreenX, 18);
             int step = 0;
             foreach (short colour in Constant.PERMITTED_FACE_COLOURS)
             {
-                GeneralDrawUtil.DrawCharacter(colour, colour, '█', (int)(ProgramState.midScreenX + step), 19);
+                GeneralDrawUtil.DrawCharacter(colour, colour, '█', ProgramState.midScreenX + step, 19);
                 if (GameState.playerAvatar.skinColour == colour)
                 {
-                    GeneralDrawUtil.DrawCharacter(1, '↑', (int)(ProgramState.midScreenX + step), 20);
+                    GeneralDrawUtil.DrawCharacter(1, '↑', ProgramState.midScreenX + step, 20);
                 }
                 step++;
             }
 
             // eyes
-            GeneralDrawUtil.DrawText(ProgramState.text.GetText("eyeColour"), (int)ProgramState.midScreenX, 21);
+            GeneralDrawUtil.DrawText(ProgramState.text.GetText("eyeColour"), ProgramState.midScreenX, 21);
             step = 0;
             foreach (short colour in Constant.PERMITTED_EYE_COLOURS)
             {
-                GeneralDrawUtil.DrawCharacter(colour, colour, '█', (int)(ProgramState.midScreenX + step), 22);
+                GeneralDrawUtil.DrawCharacter(colour, colour, '█', ProgramState.midScreenX + step, 22);
                 if (GameState.playerAvatar.eyeColour == colour)
                 {
-                    GeneralDrawUtil.DrawCharacter(1, '↑', (int)(ProgramState.midScreenX + step), 23);
+                    GeneralDrawUtil.DrawCharacter(1, '↑', ProgramState.midScreenX + step, 23);
                 }
                 step++;
             }
 
             // hair
-            GeneralDrawUtil.DrawText(ProgramState.text.GetText("hairColour"), (int)ProgramState.midScreenX, 24);
+            GeneralDrawUtil.DrawText(ProgramState.text.GetText("hairColour"), ProgramState.midScreenX, 24);
             step = 0;
             foreach (short colour in Constant.PERMITTED_HAIR_COLOURS)
             {
-                GeneralDrawUtil.DrawCharacter(colour, colour, '█', (int)(ProgramState.midScreenX + step), 25);
+                GeneralDrawUtil.DrawCharacter(colour, colour, '█', ProgramState.midScreenX + step, 25);
                 if (GameState.playerAvatar.hairColour == colour)
                 {
-                    GeneralDrawUtil.DrawCharacter(1, '↑', (int)(ProgramState.midScreenX + step), 26);
+                    GeneralDrawUtil.DrawCharacter(1, '↑', ProgramState.midScreenX + step, 26);
                 }
                 step++;
             }
 
             // mouth
-            GeneralDrawUtil.DrawText(ProgramState.text.GetText("mouthColour"), (int)ProgramState.midScreenX, 27);
+            GeneralDrawUtil.DrawText(ProgramState.text.GetText("mouthColour"), ProgramState.midScreenX, 27);
             step = 0;
             foreach (short colour in Constant.PERMITTED_MOUTH_COLOURS)
             {
-                GeneralDrawUtil.DrawCharacter(colour, colour, '█', (int)(ProgramState.midScreenX + step), 28);
+                GeneralDrawUtil.DrawCharacter(colour, colour, '█', ProgramState.midScreenX + step, 28);
                 if (GameState.playerAvatar.mouthColour == colour)
                 {
-                    GeneralDrawUtil.DrawCharacter(1, '↑', (int)(ProgramState.midScreenX + step), 29);
+                    GeneralDrawUtil.DrawCharacter(1, '↑', ProgramState.midScreenX + step, 29);
                 }
                 step++;
             }
@@ -122,7 +122,7 @@ namespace Game
                     optionPositionY = 27;
                     break;
             }
-            GeneralDrawUtil.DrawCharacter(ProgramState.flash ? (short)1 : ProgramState.neutralInterfaceColour, '↔', (int)(ProgramState.midScreenX - 1), optionPositionY);
+            GeneralDrawUtil.DrawCharacter(ProgramState.flash ? (short)1 : ProgramState.neutralInterfaceColour, '↔', ProgramState.midScreenX - 1, optionPositionY);
 
             GeneralDrawUtil.DrawButton(
                 ProgramState.text.GetText("continue"),

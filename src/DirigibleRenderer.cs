@@ -162,15 +162,15 @@ namespace Game
             {
                 GeneralDrawUtil.DrawBox(
                     0,
-                    (int)ProgramState.midScreenX - 4 - 1, ProgramState.screenHeight - 5 - 2,
-                    (int)ProgramState.midScreenX + 4 + 1, ProgramState.screenHeight);
+                    ProgramState.midScreenX - 4 - 1, ProgramState.screenHeight - 5 - 2,
+                    ProgramState.midScreenX + 4 + 1, ProgramState.screenHeight);
 
                 GeneralDrawUtil.DrawBox(
                     9,
-                    (int)ProgramState.midScreenX - 4, ProgramState.screenHeight - 5 - 1, 
-                    (int)ProgramState.midScreenX + 4, ProgramState.screenHeight - 1);
+                    ProgramState.midScreenX - 4, ProgramState.screenHeight - 5 - 1,
+                    ProgramState.midScreenX + 4, ProgramState.screenHeight - 1);
 
-                FaceDrawUtil.DrawFace(GameState.playerAvatar, (int)ProgramState.midScreenX - 4, ProgramState.screenHeight - 5 - 1);
+                FaceDrawUtil.DrawFace(GameState.playerAvatar, ProgramState.midScreenX - 4, ProgramState.screenHeight - 5 - 1);
 
                 GeneralDrawUtil.DrawRoundedBox(ProgramState.neutralInterfaceColour, ProgramState.screenWidth - 16, ProgramState.screenHeight - 5, ProgramState.screenWidth, ProgramState.screenHeight);
                 GeneralDrawUtil.DrawRightText(ProgramState.text.GetText("changeView"), ProgramState.screenWidth - 1, ProgramState.screenHeight - 2, 'v');
@@ -181,7 +181,7 @@ namespace Game
         {
             if (ProgramState.showUi)
             {
-                GeneralDrawUtil.DrawCentreText(ProgramState.text.GetComponentName(GameState.components[GameState.componentMarker]), (int)(ProgramState.midScreenX), ProgramState.screenHeight - 2);
+                GeneralDrawUtil.DrawCentreText(ProgramState.text.GetComponentName(GameState.components[GameState.componentMarker]), ProgramState.midScreenX, ProgramState.screenHeight - 2);
                 GeneralDrawUtil.DrawRoundedBox(ProgramState.neutralInterfaceColour, ProgramState.screenWidth - 16, ProgramState.screenHeight - 5, ProgramState.screenWidth, ProgramState.screenHeight);
                 if (GameState.components[GameState.componentMarker] == 5 || GameState.components[GameState.componentMarker] == 6)
                 {
@@ -192,7 +192,7 @@ namespace Game
                 if (GameState.craftingMenu != null)
                 {
                     DrawCraftingMenu();
-                    DrawResourceListing((CraftingTemplate)GameState.craftingMenu[GameState.craftingOption]);
+                    DrawResourceListing(GameState.craftingMenu[GameState.craftingOption]);
                 }
             }
         }
@@ -204,7 +204,7 @@ namespace Game
             // draw options
             for (int i = 0; i < menuSize; i++)
             {
-                CraftingTemplate current = (CraftingTemplate)GameState.craftingMenu[i];
+                CraftingTemplate current = GameState.craftingMenu[i];
                 short onTileType = current.result;
                 short onTileColour = Constant.ON_BACK_COLOURS[onTileType];
                 if (onTileColour == 16)

@@ -78,7 +78,7 @@ namespace Game
                     GeneralDrawUtil.DrawButton(
                         current.name,
                         ProgramState.neutralInterfaceColour,
-                        (int)(ProgramState.midScreenX) - (current.name.Length / 2) - 2,
+                        ProgramState.midScreenX - (current.name.Length / 2) - 2,
                         0,
                         1);
                 }
@@ -89,38 +89,38 @@ namespace Game
             GeneralDrawUtil.DrawColouredText(
                 "╠═══════╣",
                 0,
-                (int)(ProgramState.midScreenX) - 2,
+                ProgramState.midScreenX - 2,
                 ProgramState.screenHeight - 7);
             GeneralDrawUtil.DrawCharacter(
                 text, '█',
                 (int)(ProgramState.midScreenX + (GameState.playerVelocityX * 10)) + 2,
                 ProgramState.screenHeight - 7);
 
-            GeneralDrawUtil.DrawCharacter(0, '╦', (int)(ProgramState.midScreenX) - 6, ProgramState.screenHeight - 6);
-            GeneralDrawUtil.DrawCharacter(0, '║', (int)(ProgramState.midScreenX) - 6, ProgramState.screenHeight - 5);
-            GeneralDrawUtil.DrawCharacter(0, '║', (int)(ProgramState.midScreenX) - 6, ProgramState.screenHeight - 4);
-            GeneralDrawUtil.DrawCharacter(0, '║', (int)(ProgramState.midScreenX) - 6, ProgramState.screenHeight - 3);
-            GeneralDrawUtil.DrawCharacter(0, '╩', (int)(ProgramState.midScreenX) - 6, ProgramState.screenHeight - 2);
+            GeneralDrawUtil.DrawCharacter(0, '╦', ProgramState.midScreenX - 6, ProgramState.screenHeight - 6);
+            GeneralDrawUtil.DrawCharacter(0, '║', ProgramState.midScreenX - 6, ProgramState.screenHeight - 5);
+            GeneralDrawUtil.DrawCharacter(0, '║', ProgramState.midScreenX - 6, ProgramState.screenHeight - 4);
+            GeneralDrawUtil.DrawCharacter(0, '║', ProgramState.midScreenX - 6, ProgramState.screenHeight - 3);
+            GeneralDrawUtil.DrawCharacter(0, '╩', ProgramState.midScreenX - 6, ProgramState.screenHeight - 2);
 
             GeneralDrawUtil.DrawCharacter(
                 text, '■',
-                (int)(ProgramState.midScreenX) - 6,
+                ProgramState.midScreenX - 6,
                 (int)(ProgramState.screenHeight + (GameState.playerVelocityZ * 10) - 4));
 
             
 
             GeneralDrawUtil.DrawBox(
                 0,
-                (int)(ProgramState.midScreenX) + 12,
+                ProgramState.midScreenX + 12,
                 ProgramState.screenHeight - 4,
-                (int)(ProgramState.midScreenX) + 15,
+                ProgramState.midScreenX + 15,
                 ProgramState.screenHeight - 1);
             if (GameState.playerVelocityY > 0)
             {
                 GeneralDrawUtil.DrawCharacter(
                     text,
                     '▲',
-                    (int)(ProgramState.midScreenX) + 13,
+                    ProgramState.midScreenX + 13,
                     ProgramState.screenHeight - (ProgramState.flash ? 4 : 3));
             }
             else if (GameState.playerVelocityY < 0)
@@ -128,7 +128,7 @@ namespace Game
                 GeneralDrawUtil.DrawCharacter(
                     text,
                     '▼',
-                    (int)(ProgramState.midScreenX) + 13,
+                    ProgramState.midScreenX + 13,
                     ProgramState.screenHeight - (ProgramState.flash ? 3 : 2));
             }
             else
@@ -136,15 +136,15 @@ namespace Game
                 GeneralDrawUtil.DrawCharacter(
                     text,
                     '=',
-                    (int)(ProgramState.midScreenX) + 13,
+                    ProgramState.midScreenX + 13,
                     ProgramState.screenHeight - 3);
             }
 
             GeneralDrawUtil.DrawBox(
                 0,
-                (int)(ProgramState.midScreenX) - 23,
+                ProgramState.midScreenX - 23,
                 ProgramState.screenHeight - 4,
-                (int)(ProgramState.midScreenX) - 20,
+                ProgramState.midScreenX - 20,
                 ProgramState.screenHeight - 1);
 
             bool dockAllowed = false;
@@ -164,20 +164,20 @@ namespace Game
 
             if (dockAllowed)
             {
-                GeneralDrawUtil.DrawCharacter(text, 0, '¿', (int)(ProgramState.midScreenX) - 22, ProgramState.screenHeight - 3);
+                GeneralDrawUtil.DrawCharacter(text, 0, '¿', ProgramState.midScreenX - 22, ProgramState.screenHeight - 3);
                 GeneralDrawUtil.DrawButton(
                     ProgramState.text.GetText("dock"),
                     ProgramState.actionInterfaceColour,
-                    (int)(ProgramState.midScreenX) - 20,
+                    ProgramState.midScreenX - 20,
                     ProgramState.screenHeight - 4, 0, 'c');
             }
             else
             {
-                GeneralDrawUtil.DrawCharacter(7, 0, '¿', (int)(ProgramState.midScreenX) - 22, ProgramState.screenHeight - 3);
+                GeneralDrawUtil.DrawCharacter(7, 0, '¿', ProgramState.midScreenX - 22, ProgramState.screenHeight - 3);
                 GeneralDrawUtil.DrawButton(
                     ProgramState.text.GetText("dock"),
                     8,
-                    (int)(ProgramState.midScreenX) - 20,
+                    ProgramState.midScreenX - 20,
                     ProgramState.screenHeight - 4, 0);
             }
 
@@ -191,22 +191,22 @@ namespace Game
                 GeneralDrawUtil.DrawButton(
                     ProgramState.text.GetText("trimNorth"),
                     ProgramState.actionInterfaceColour,
-                    (int)(ProgramState.midScreenX) - 12,
+                    ProgramState.midScreenX - 12,
                     ProgramState.screenHeight - 7, 0, '↑');
                 GeneralDrawUtil.DrawButton(
                     ProgramState.text.GetText("trimSouth"),
                     ProgramState.actionInterfaceColour,
-                    (int)(ProgramState.midScreenX) - 12,
+                    ProgramState.midScreenX - 12,
                     ProgramState.screenHeight - 3, 0, '↓');
                 GeneralDrawUtil.DrawButton(
                     ProgramState.text.GetText("trimEast"),
                     ProgramState.actionInterfaceColour,
-                    (int)(ProgramState.midScreenX) + 3,
+                    ProgramState.midScreenX + 3,
                     ProgramState.screenHeight - 6, 0, '→');
                 GeneralDrawUtil.DrawButton(
                     ProgramState.text.GetText("trimWest"),
                     ProgramState.actionInterfaceColour,
-                    (int)(ProgramState.midScreenX) - 3,
+                    ProgramState.midScreenX - 3,
                     ProgramState.screenHeight - 6, 0, '←');
             }
             else
@@ -214,34 +214,34 @@ namespace Game
                 GeneralDrawUtil.DrawButton(
                     ProgramState.text.GetText("trimNorth"),
                     8,
-                    (int)(ProgramState.midScreenX) - 12,
+                    ProgramState.midScreenX - 12,
                     ProgramState.screenHeight - 7, 0, '↑');
                 GeneralDrawUtil.DrawButton(
                     ProgramState.text.GetText("trimSouth"),
                     8,
-                    (int)(ProgramState.midScreenX) - 12,
+                    ProgramState.midScreenX - 12,
                     ProgramState.screenHeight - 3, 0, '↓');
                 GeneralDrawUtil.DrawButton(
                     ProgramState.text.GetText("trimEast"),
                     8,
-                    (int)(ProgramState.midScreenX) + 3,
+                    ProgramState.midScreenX + 3,
                     ProgramState.screenHeight - 6, 0, '→');
                 GeneralDrawUtil.DrawButton(
                     ProgramState.text.GetText("trimWest"),
                     8,
-                    (int)(ProgramState.midScreenX) - 3,
+                    ProgramState.midScreenX - 3,
                     ProgramState.screenHeight - 6, 0, '←');
             }
 
             GeneralDrawUtil.DrawButton(
                 ProgramState.text.GetText("trimUp"),
                 ProgramState.actionInterfaceColour,
-                (int)(ProgramState.midScreenX) + 16,
+                ProgramState.midScreenX + 16,
                 ProgramState.screenHeight - 6, 0, '+');
             GeneralDrawUtil.DrawButton(
                 ProgramState.text.GetText("trimDown"),
                 ProgramState.actionInterfaceColour,
-                (int)(ProgramState.midScreenX) + 16,
+                ProgramState.midScreenX + 16,
                 ProgramState.screenHeight - 3, 0, '-');
         }
 
@@ -299,7 +299,7 @@ namespace Game
                 Entity current = GameState.entities[i];
                 if (current != null)
                 {
-                    if (current.type == 2 && GameState.onMap[(int)current.x, (int)current.z] == 42)
+                    if (current.type == 2 && GameState.onMap[current.x, current.z] == 42)
                     {
                         if (current.x < GameState.playerX - ProgramState.midScreenX || current.x >= 
                             GameState.playerX + ProgramState.midScreenX || current.z < 

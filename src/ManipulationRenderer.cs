@@ -52,7 +52,7 @@ namespace Game
                     // town landing
                     if (ProgramState.flash && GameState.markerOverTown != -1)
                     {
-                        var town = GameState.entities[(int)GameState.markerOverTown];
+                        var town = GameState.entities[GameState.markerOverTown];
 
                         var town_x = ProgramState.midScreenX + town.x - GameState.playerX;
                         var town_y = ProgramState.midScreenY + town.z - GameState.playerZ;
@@ -81,7 +81,7 @@ namespace Game
             DrawBuildMenu();
 
             // build info 
-            var buildTemplate = (BuildTemplate)Constant.BUILD_MENU[GameState.buildOption];
+            var buildTemplate = Constant.BUILD_MENU[GameState.buildOption];
             DrawResourceListing(buildTemplate);
             DrawControls();
         }
@@ -134,7 +134,7 @@ namespace Game
             // build menu
             for (var i = 0; i < buildOptionCount; i++)
             {
-                var buildTemplate = (BuildTemplate) Constant.BUILD_MENU[i];
+                var buildTemplate = Constant.BUILD_MENU[i];
                 var groundTile = buildTemplate.groundTile;
                 var onTile = buildTemplate.onTile;
                   

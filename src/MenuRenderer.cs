@@ -37,7 +37,7 @@ namespace Game
             }
             else
             {
-                GeneralDrawUtil.DrawButton(ProgramState.text.GetText("play"), (short)8, ProgramState.screenWidth - ProgramState.text.GetText("play").Length - 8, 20, 1);
+                GeneralDrawUtil.DrawButton(ProgramState.text.GetText("play"), 8, ProgramState.screenWidth - ProgramState.text.GetText("play").Length - 8, 20, 1);
             }
             if (ProgramState.savingTick <= 0 && WriteUtil.saveThread.Status != TaskStatus.Running && WriteUtil.generationThread.Status != TaskStatus.Running)
             {
@@ -45,7 +45,7 @@ namespace Game
             }
             else
             {
-                GeneralDrawUtil.DrawButton(ProgramState.text.GetText("generate"), (short)8, ProgramState.screenWidth - ProgramState.text.GetText("generate").Length - 8, 23, 1);
+                GeneralDrawUtil.DrawButton(ProgramState.text.GetText("generate"), 8, ProgramState.screenWidth - ProgramState.text.GetText("generate").Length - 8, 23, 1);
             }
             if (WriteUtil.saveThread.Status != TaskStatus.Running)
             {
@@ -53,7 +53,7 @@ namespace Game
             }
             else
             {
-                GeneralDrawUtil.DrawButton(ProgramState.text.GetText("quit"), (short)8, ProgramState.screenWidth - ProgramState.text.GetText("quit").Length - 8, 26, 1);
+                GeneralDrawUtil.DrawButton(ProgramState.text.GetText("quit"), 8, ProgramState.screenWidth - ProgramState.text.GetText("quit").Length - 8, 26, 1);
             }
             int yIndexPointer;
             switch (ProgramState.menuControlIndex)
@@ -102,7 +102,7 @@ namespace Game
         void DrawDevMode(int x, int y)
         {
             ImageDrawUtil.DrawDevColourSwatch();
-            GeneralDrawUtil.DrawCharacter((short)15, '►', 0, 10 + ProgramState.devColour);
+            GeneralDrawUtil.DrawCharacter(15, '►', 0, 10 + ProgramState.devColour);
             GeneralDrawUtil.DrawBox(1, x - 1, y - 1, x + 18 + 1, y + 10 + 1);
             ImageDrawUtil.DrawImage(ProgramState.devHash, x, y);
             ImageDrawUtil.DrawImage(ProgramState.devImage, x, y);

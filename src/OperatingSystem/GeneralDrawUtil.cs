@@ -7,8 +7,8 @@ namespace Game {
         public static void CreateScreen() {
             screen = new ColouredChar[ProgramState.screenWidth, ProgramState.screenHeight];
 
-            GameState.bufferedIntroImage = new short[(int)ProgramState.screenWidth, (int)ProgramState.doubleScreenY];
-            GameState.fadeImage = new short[(int)ProgramState.midScreenX, (int)ProgramState.screenHeight];
+            GameState.bufferedIntroImage = new short[ProgramState.screenWidth, ProgramState.doubleScreenY];
+            GameState.fadeImage = new short[ProgramState.midScreenX, ProgramState.screenHeight];
 
             for (int x = 0; x < ProgramState.midScreenX; x++) {
                 for (int y = 0; y < ProgramState.screenHeight; y++) {

@@ -127,7 +127,7 @@ namespace Game {
         GeneralDrawUtil.DrawBox(9, 1, 5, 9, 10);
 
         FaceDrawUtil.DrawFace(GameState.speechBubbleAvatar, 1, 5);
-        GeneralDrawUtil.DrawButton(GameState.speechBubble, (short) 0, 10, 6, 2);
+        GeneralDrawUtil.DrawButton(GameState.speechBubble, 0, 10, 6, 2);
       }
 
       // Character boxes

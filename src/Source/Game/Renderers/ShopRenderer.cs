@@ -18,14 +18,14 @@ namespace Game {
       GeneralDrawUtil.DrawText(GameState.shopTitle, 5, 10);
 
       string showGlint = " " + ProgramState.text.GetText("glint") + GameState.glint.ToString() + " ";
-      GeneralDrawUtil.DrawColouredText(showGlint, (short) 15,
-        (short) 1, ProgramState.screenWidth - 5 - showGlint.Length, ProgramState.screenHeight - 14);
+      GeneralDrawUtil.DrawColouredText(showGlint, 15,
+        1, ProgramState.screenWidth - 5 - showGlint.Length, ProgramState.screenHeight - 14);
 
       GeneralDrawUtil.DrawColouredText(ProgramState.text.GetText("buyPrompt"),
-        (short) 6, 5, ProgramState.screenHeight - 14);
+        6, 5, ProgramState.screenHeight - 14);
 
       GeneralDrawUtil.DrawColouredCentreText(ProgramState.text.GetText("sellPrompt"),
-        (short) 6, ProgramState.midScreenX, ProgramState.screenHeight - 14);
+        6, ProgramState.midScreenX, ProgramState.screenHeight - 14);
 
       GeneralDrawUtil.DrawRightText(ProgramState.text.GetText("leave"), ProgramState.screenWidth - 4,
         ProgramState.screenHeight - 11, 'l');
@@ -53,7 +53,7 @@ namespace Game {
         }
 
         if (i > -2) {
-          GeneralDrawUtil.DrawLine((short) 6, 5, ProgramState.midScreenY - 3 + i * 2,
+          GeneralDrawUtil.DrawLine(6, 5, ProgramState.midScreenY - 3 + i * 2,
             ProgramState.screenWidth - 6, ProgramState.midScreenY - 3 + i * 2);
         }
 
@@ -80,11 +80,11 @@ namespace Game {
       GeneralDrawUtil.DrawText(ProgramState.text.GetText("onYou"), ProgramState.screenWidth - 5 - 29,
         ProgramState.midScreenY - 7);
 
-      GeneralDrawUtil.DrawLine((short) 6, ProgramState.screenWidth - 5 - 10,
+      GeneralDrawUtil.DrawLine(6, ProgramState.screenWidth - 5 - 10,
         ProgramState.midScreenY - 7, ProgramState.screenWidth - 5 - 10, ProgramState.midScreenY + 5);
-      GeneralDrawUtil.DrawLine((short) 6, ProgramState.screenWidth - 5 - 20,
+      GeneralDrawUtil.DrawLine(6, ProgramState.screenWidth - 5 - 20,
         ProgramState.midScreenY - 7, ProgramState.screenWidth - 5 - 20, ProgramState.midScreenY + 5);
-      GeneralDrawUtil.DrawLine((short) 6, ProgramState.screenWidth - 5 - 30,
+      GeneralDrawUtil.DrawLine(6, ProgramState.screenWidth - 5 - 30,
         ProgramState.midScreenY - 7, ProgramState.screenWidth - 5 - 30, ProgramState.midScreenY + 5);
     }
   }

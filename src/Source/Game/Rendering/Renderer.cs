@@ -66,12 +66,12 @@ namespace Game {
         ProgramState.mode != Constant.MODE_INTRO &&
         ProgramState.mode != Constant.MODE_SAVE) {
           if (ProgramState.message != null) {
-            GeneralDrawUtil.DrawButton(ProgramState.message, (short) 9, 1,
+            GeneralDrawUtil.DrawButton(ProgramState.message, 9, 1,
               ProgramState.screenHeight - 4);
           }
 
           if (ProgramState.warning != null) {
-            GeneralDrawUtil.DrawButton(ProgramState.warning, (short) 4, 1,
+            GeneralDrawUtil.DrawButton(ProgramState.warning, 4, 1,
               ProgramState.screenHeight - 4);
           }
         }

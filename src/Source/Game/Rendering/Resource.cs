@@ -95,9 +95,9 @@ namespace Game {
       };
 
       introSlides = new Slide[] {
-        new Slide((short) 11, (short) 50), // blank
+        new Slide(11, 50), // blank
 
-        new Slide((short) 9, ProgramState.text.GetText("intro0_0"), ProgramState.text.GetText("intro0_1"),
+        new Slide(9, ProgramState.text.GetText("intro0_0"), ProgramState.text.GetText("intro0_1"),
           ProgramState.text.GetText("intro0_2"), 10, ProgramState.midScreenY + 14, new SlidePuppet[] {
           new SlidePuppet(introSky, 0, 0),
           new SlidePuppet(introValley, 0, ProgramState.midScreenY + 4),
@@ -115,9 +115,9 @@ namespace Game {
           new SlidePuppet(introTree, 220, ProgramState.midScreenY + 7, -0.5f, 0),
           new SlidePuppet(introTree, 260, ProgramState.midScreenY + 7, -0.5f, 0),
           new SlidePuppet(introTree, 360, ProgramState.midScreenY + 7, -0.5f, 0)
-        }, (short) 800),
+        }, 800),
 
-        new Slide((short) 9, "", "", "", 0, 0, new SlidePuppet[] {
+        new Slide(9, "", "", "", 0, 0, new SlidePuppet[] {
           new SlidePuppet(introBrightClouds, 20, 1),
           new SlidePuppet(introTinyCity, 16, 10),
 
@@ -138,9 +138,9 @@ namespace Game {
           new SlidePuppet(introTree, 64, ProgramState.screenHeight - 12),
           new SlidePuppet(introTree, 32, ProgramState.screenHeight - 4),
           new SlidePuppet(introTree, 40, ProgramState.screenHeight - 5)
-        }, (short) 20),
+        }, 20),
 
-        new Slide((short) 9, ProgramState.text.GetText("intro1_0"), "", "", 10, 7, new SlidePuppet[] {
+        new Slide(9, ProgramState.text.GetText("intro1_0"), "", "", 10, 7, new SlidePuppet[] {
           new SlidePuppet(introBrightClouds, 20, 1),
           new SlidePuppet(introTinyCity, 16, 10),
 
@@ -163,9 +163,9 @@ namespace Game {
           new SlidePuppet(introTree, 64, ProgramState.screenHeight - 12),
           new SlidePuppet(introTree, 32, ProgramState.screenHeight - 4),
           new SlidePuppet(introTree, 40, ProgramState.screenHeight - 5)
-        }, (short) 550),
+        }, 550),
 
-        new Slide((short) 9, ProgramState.text.GetText("intro1_1"), "", "", 16, ProgramState.screenHeight - 10, new SlidePuppet[] {
+        new Slide(9, ProgramState.text.GetText("intro1_1"), "", "", 16, ProgramState.screenHeight - 10, new SlidePuppet[] {
           new SlidePuppet(introBrightClouds, 20, 1),
           new SlidePuppet(introTinyCity, 16, 10),
 
@@ -189,9 +189,9 @@ namespace Game {
 
           new SlidePuppet(introSquadron, -30, 1, 0.2f, 0),
           new SlidePuppet(introSquadron, -40, 2, 0.15f, 0)
-        }, (short) 400),
+        }, 400),
 
-        new Slide((short) 0, ProgramState.text.GetText("intro2_0"), ProgramState.text.GetText("intro2_1"), "", 10, ProgramState.midScreenY + 12, new SlidePuppet[] {
+        new Slide(0, ProgramState.text.GetText("intro2_0"), ProgramState.text.GetText("intro2_1"), "", 10, ProgramState.midScreenY + 12, new SlidePuppet[] {
           new SlidePuppet(introRedSky, 0, 0),
           new SlidePuppet(introDarkClouds, -12, 4),
           new SlidePuppet(introDarkClouds, 16, 4),
@@ -203,9 +203,9 @@ namespace Game {
           new SlidePuppet(introFrontBlocks, 80, ProgramState.midScreenY - 3, -0.3f, 0),
           new SlidePuppet(introFrontBlocks, 160, ProgramState.midScreenY - 3, -0.3f, 0),
           new SlidePuppet(introFrontBlocks, 240, ProgramState.midScreenY - 3, -0.3f, 0)
-        }, (short) 700),
+        }, 700),
 
-        new Slide((short) 11, ProgramState.text.GetText("intro3_0"), ProgramState.text.GetText("intro3_1"), ProgramState.text.GetText("intro3_2"), 20, 4, new SlidePuppet[] {
+        new Slide(11, ProgramState.text.GetText("intro3_0"), ProgramState.text.GetText("intro3_1"), ProgramState.text.GetText("intro3_2"), 20, 4, new SlidePuppet[] {
           new SlidePuppet(introSky, 0, -8),
           new SlidePuppet(introBrightClouds, -10, 1),
 
@@ -260,9 +260,9 @@ namespace Game {
           new SlidePuppet(introFoliage, 72, -36, 0, 0.1f),
 
           new SlidePuppet(introHorizontalBug, 80, ProgramState.midScreenY, -0.2f, 0.1f)
-        }, (short) 1000),
+        }, 1000),
 
-        new Slide((short) 11, "", "", "", 0, 0, new SlidePuppet[] {
+        new Slide(11, "", "", "", 0, 0, new SlidePuppet[] {
           new SlidePuppet(introSky, 0, -8),
           new SlidePuppet(introBrightClouds, -10, 1),
 
@@ -277,9 +277,9 @@ namespace Game {
           new SlidePuppet(introBlimpNear, 52, 4),
 
           new SlidePuppet(title, 8, -10, 0, 0.12f)
-        }, (short) 100),
+        }, 100),
 
-        new Slide((short) 11, "", "", "", 0, 0, new SlidePuppet[] {
+        new Slide(11, "", "", "", 0, 0, new SlidePuppet[] {
           new SlidePuppet(introSky, 0, -8),
           new SlidePuppet(introBrightClouds, -10, 1),
 
@@ -294,7 +294,7 @@ namespace Game {
           new SlidePuppet(introBlimpNear, 52, 4),
 
           new SlidePuppet(title, 8, 2)
-        }, (short) 450)
+        }, 450)
 
       };
     }
